@@ -398,6 +398,13 @@ public partial class IPO_frmRejectionReport : BasePage, System.Web.SessionState.
             {
                 for (int iCnt = 0; iCnt < e.Row.Cells.Count; iCnt++)
                 {
+                    // Setting a cell's Text removes its sort link: the link's own text is translated instead
+                    if (e.Row.Cells[iCnt].HasControls() && e.Row.Cells[iCnt].Controls[0] is LinkButton)
+                    {
+                        LinkButton lnkSort = (LinkButton)e.Row.Cells[iCnt].Controls[0];
+                        lnkSort.Text = ResourceManager.GetCultureSpecificNames(lnkSort.Text);
+                        continue;
+                    }
                     string csControlName = ResourceManager.GetCultureSpecificNames(e.Row.Cells[iCnt].Text);
                     e.Row.Cells[iCnt].Text = csControlName;
                 }
@@ -413,6 +420,11 @@ public partial class IPO_frmRejectionReport : BasePage, System.Web.SessionState.
     {
         try
         {
+            // Sort and Page commands reach this event too: only View and Modify carry a row index
+            if (e.CommandName != "View" && e.CommandName != "Modify")
+            {
+                return;
+            }
             int nRowIndx = Convert.ToInt32(e.CommandArgument);
             DataKey dkey = grdRejectionReport.DataKeys[nRowIndx];
             string csIPOCode = dkey["sIPOCode"].ToString().ToUpper();
@@ -480,6 +492,28 @@ public partial class IPO_frmRejectionReport : BasePage, System.Web.SessionState.
         catch (Exception ex)
         {
             ErrorLog.WriteLog("frmRejectionReport.aspx", "grdRejectionReport_PageIndexChanging", GenericConfigManager.EXCEPTION_STACKTRACE_STATUS, ex);
+        }
+    }
+
+    /// <summary>
+    /// Sorts by the clicked column, ascending first and reversed on the next click
+    /// </summary>
+    protected void grdRejectionReport_Sorting(object sender, GridViewSortEventArgs e)
+    {
+        try
+        {
+            string csSortDir = "ASC";
+            if (Convert.ToString(ViewState["sortExpr"]) == e.SortExpression && Convert.ToString(ViewState["sortDir"]) == "ASC")
+            {
+                csSortDir = "DESC";
+            }
+            ViewState["sortExpr"] = e.SortExpression;
+            ViewState["sortDir"] = csSortDir;
+            BindRejectionReport();
+        }
+        catch (Exception ex)
+        {
+            ErrorLog.WriteLog("frmRejectionReport.aspx", "grdRejectionReport_Sorting", GenericConfigManager.EXCEPTION_STACKTRACE_STATUS, ex);
         }
     }
 
@@ -731,6 +765,10 @@ public partial class IPO_frmRejectionReport : BasePage, System.Web.SessionState.
             Response.Write(sw.ToString());
             grdRejectionReport.AllowPaging = true;
             Response.End();
+        }
+        catch (System.Threading.ThreadAbortException)
+        {
+            // Response.End ends the request this way once the file is written
         }
         catch (Exception ex)
         {
