@@ -818,7 +818,7 @@ public partial class IPO_frmRejectionReport : BasePage, System.Web.SessionState.
         // of the column being sorted.
         foreach (DataControlField field in grdRejectionReport.Columns)
         {
-            if (field.SortExpression == grdRejectionReport.SortExpression)
+            if (field.SortExpression == Convert.ToString(ViewState["sortExpr"]))
             {
                 return grdRejectionReport.Columns.IndexOf(field);
             }
@@ -832,7 +832,7 @@ public partial class IPO_frmRejectionReport : BasePage, System.Web.SessionState.
         Image sortImage = new Image();
 
 
-        if (grdRejectionReport.SortDirection == SortDirection.Ascending)
+        if (Convert.ToString(ViewState["sortDir"]) == "ASC")
         {
             sortImage.ImageUrl = BasePage.IMAGESFolder + "bdown.gif";
             sortImage.AlternateText = "Ascending Order";
