@@ -740,14 +740,14 @@ public partial class IPO_frmRejectionReport : BasePage, System.Web.SessionState.
 
             if (!GenericConfigManager.IsAdminUser)
             {
-                grdRejectionReport.Columns[17].Visible = false;
                 grdRejectionReport.Columns[18].Visible = false;
                 grdRejectionReport.Columns[19].Visible = false;
                 grdRejectionReport.Columns[20].Visible = false;
                 grdRejectionReport.Columns[21].Visible = false;
-                grdRejectionReport.Columns[23].Visible = false;
+                grdRejectionReport.Columns[22].Visible = false;
                 grdRejectionReport.Columns[24].Visible = false;
                 grdRejectionReport.Columns[25].Visible = false;
+                grdRejectionReport.Columns[26].Visible = false;
             }
 
             grdRejectionReport.AllowPaging = false;

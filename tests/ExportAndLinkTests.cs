@@ -14,6 +14,11 @@ public class ExportAndLinkTests
         Assert.Contains("<td>C003</td>", page.Html);
         Assert.DoesNotContain("lnkModify", page.Html);
         Assert.DoesNotContain("Sent To Exchange", page.Html);
+        var client = new ReportPage("C001");
+        client.Submit(10);
+        client.Post("imgExcel.x", "4", "imgExcel.y", "4");
+        Assert.Contains(">Revisions</th>", client.Html);
+        Assert.DoesNotContain("Sub Broker Code", client.Html);
     }
 
     [Fact]
