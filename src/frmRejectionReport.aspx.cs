@@ -719,6 +719,7 @@ public partial class IPO_frmRejectionReport : BasePage, System.Web.SessionState.
         }
         catch (Exception ex)
         {
+            args.IsValid = false;
             ErrorLog.WriteLog("frmRejectionReport.aspx", "cvIPOTransaction_ServerValidate", GenericConfigManager.EXCEPTION_STACKTRACE_STATUS, ex);
         }
     }
@@ -834,7 +835,7 @@ public partial class IPO_frmRejectionReport : BasePage, System.Web.SessionState.
 
         if (Convert.ToString(ViewState["sortDir"]) == "ASC")
         {
-            sortImage.ImageUrl = BasePage.IMAGESFolder + "bdown.gif";
+            sortImage.ImageUrl = BasePage.IMAGESFolder + "bup.gif";
             sortImage.AlternateText = "Ascending Order";
         }
         else

@@ -21,7 +21,7 @@ public class GridTests
         string[] clients = page.Rows.Select(r => page.Cells(r)[5]).ToArray();
         Assert.Equal(clients.Order(StringComparer.Ordinal), clients);
         Assert.Equal("C001", clients[0]);
-        Assert.Contains("Client Id</a><img src=\"images/bdown.gif\" alt=\"Ascending Order\" />", page.Html);
+        Assert.Contains("Client Id</a><img src=\"images/bup.gif\" alt=\"Ascending Order\" />", page.Html);
         page.Post("__EVENTTARGET", "grdRejectionReport", "__EVENTARGUMENT", "Sort$sClientId");
         clients = page.Rows.Select(r => page.Cells(r)[5]).ToArray();
         Assert.Equal(clients.OrderDescending(StringComparer.Ordinal), clients);
