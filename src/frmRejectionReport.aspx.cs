@@ -765,6 +765,8 @@ public partial class IPO_frmRejectionReport : BasePage, System.Web.SessionState.
             Response.Write(sStyle);
             Response.Write(sw.ToString());
             grdRejectionReport.AllowPaging = true;
+            Response.Flush();
+            Response.SuppressContent = true;
             Response.End();
         }
         catch (System.Threading.ThreadAbortException)
