@@ -765,6 +765,7 @@ public partial class IPO_frmRejectionReport : BasePage, System.Web.SessionState.
             Response.Write(sStyle);
             Response.Write(sw.ToString());
             grdRejectionReport.AllowPaging = true;
+            // Mono does not always stop the page at Response.End: the file is sent and anything after it suppressed
             Response.Flush();
             Response.SuppressContent = true;
             Response.End();
