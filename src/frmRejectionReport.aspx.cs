@@ -23,7 +23,7 @@ public partial class IPO_frmRejectionReport : BasePage, System.Web.SessionState.
         {
             if (!Page.IsPostBack)
             {
-                BindIPOCodes(Convert.ToInt32(ddlOfferType.SelectedValue.ToString()));
+                BindIPOCodes(Convert.ToInt32(ddlOfferType.SelectedValue));
                 BindExchange();
                 BindOffers();
 
@@ -243,19 +243,19 @@ public partial class IPO_frmRejectionReport : BasePage, System.Web.SessionState.
 
                 LinkButton lnkModify = (LinkButton)e.Row.Cells[0].FindControl("lnkModify");
 
-                if (e.Row.Cells[3].Text.ToString().Trim() == Convert.ToInt32(eIPOExchanges.NSE).ToString())
+                if (e.Row.Cells[3].Text.Trim() == Convert.ToInt32(eIPOExchanges.NSE).ToString())
                 {
                     e.Row.Cells[3].Text = "NSE";
                 }
-                else if (e.Row.Cells[3].Text.ToString().Trim() == Convert.ToInt32(eIPOExchanges.BSE).ToString())
+                else if (e.Row.Cells[3].Text.Trim() == Convert.ToInt32(eIPOExchanges.BSE).ToString())
                 {
                     e.Row.Cells[3].Text = "BSE";
                 }
-                else if (e.Row.Cells[3].Text.ToString().Trim() == Convert.ToInt32(eIPOExchanges.MSE).ToString())
+                else if (e.Row.Cells[3].Text.Trim() == Convert.ToInt32(eIPOExchanges.MSE).ToString())
                 {
                     e.Row.Cells[3].Text = "MSE";
                 }
-                else if (e.Row.Cells[3].Text.ToString().Trim() == "0")
+                else if (e.Row.Cells[3].Text.Trim() == "0")
                 {
                     e.Row.Cells[3].Text = "";
                 }
@@ -278,61 +278,61 @@ public partial class IPO_frmRejectionReport : BasePage, System.Web.SessionState.
                     e.Row.Cells[11].Text = dValPriceOff.ToString("0.00");
                 }
 
-                if (e.Row.Cells[12].Text.ToString().Trim() == ((int)ePaymentMode.PaymentGateway).ToString())
+                if (e.Row.Cells[12].Text.Trim() == ((int)ePaymentMode.PaymentGateway).ToString())
                 {
                     e.Row.Cells[12].Text = "Payment Gateway";
                 }
-                if (e.Row.Cells[12].Text.ToString().Trim() == ((int)ePaymentMode.Cheque).ToString())
+                if (e.Row.Cells[12].Text.Trim() == ((int)ePaymentMode.Cheque).ToString())
                 {
                     e.Row.Cells[12].Text = "Cheque";
                 }
-                if (e.Row.Cells[12].Text.ToString().Trim() == ((int)ePaymentMode.ASBA).ToString())
+                if (e.Row.Cells[12].Text.Trim() == ((int)ePaymentMode.ASBA).ToString())
                 {
                     e.Row.Cells[12].Text = "ASBA";
                 }
 
-                if (e.Row.Cells[20].Text.ToString().Trim() == eValidDateStatus.Active.ToString("d"))
+                if (e.Row.Cells[20].Text.Trim() == eValidDateStatus.Active.ToString("d"))
                 {
                     e.Row.Cells[20].Text = "Active";
                 }
 
-                if (e.Row.Cells[20].Text.ToString().Trim() == eValidDateStatus.InActive.ToString("d"))
+                if (e.Row.Cells[20].Text.Trim() == eValidDateStatus.InActive.ToString("d"))
                 {
                     e.Row.Cells[20].Text = "Inactive";
                 }
 
-                if (e.Row.Cells[20].Text.ToString().Trim() == eValidDateStatus.Suspended.ToString("d"))
+                if (e.Row.Cells[20].Text.Trim() == eValidDateStatus.Suspended.ToString("d"))
                 {
                     e.Row.Cells[20].Text = "Suspended";
                 }
 
-                if (e.Row.Cells[14].Text.ToString().Trim() == "REJ")
+                if (e.Row.Cells[14].Text.Trim() == "REJ")
                 {
                     e.Row.Cells[14].Text = "Rejected";
                 }
 
-                if (e.Row.Cells[14].Text.ToString().Trim() == "RREJ")
+                if (e.Row.Cells[14].Text.Trim() == "RREJ")
                 {
                     e.Row.Cells[14].Text = "Revision Rejected";
                 }
 
-                if (e.Row.Cells[14].Text.ToString().Trim() == "CREJ")
+                if (e.Row.Cells[14].Text.Trim() == "CREJ")
                 {
                     e.Row.Cells[14].Text = "Cancellation Rejected";
                     lnkModify.Enabled = false;
                 }
 
-                if (e.Row.Cells[14].Text.ToString().Trim() == "PIR")
+                if (e.Row.Cells[14].Text.Trim() == "PIR")
                 {
                     e.Row.Cells[14].Text = "Post Issues Rejection";
                 }
 
-                if (e.Row.Cells[27].Text.ToString().Trim() == "Y" && Convert.ToInt32(e.Row.Cells[17].Text.ToString().Trim()) >= IPOConfigManager.IPO_NO_OF_REVISIONS_ALLOWED)
+                if (e.Row.Cells[27].Text.Trim() == "Y" && Convert.ToInt32(e.Row.Cells[17].Text.Trim()) >= IPOConfigManager.IPO_NO_OF_REVISIONS_ALLOWED)
                 {
                     lnkModify.Enabled = false;
                 }
 
-                if (IPOConfigManager.IPO_ALLOW_MODIFY_IN_EI != "ON" && e.Row.Cells[27].Text.ToString().Trim() == "Y" && e.Row.Cells[28].Text.ToString().Trim() == "N")
+                if (IPOConfigManager.IPO_ALLOW_MODIFY_IN_EI != "ON" && e.Row.Cells[27].Text.Trim() == "Y" && e.Row.Cells[28].Text.Trim() == "N")
                 {
                     lnkModify.Enabled = false;
                 }
@@ -353,13 +353,13 @@ public partial class IPO_frmRejectionReport : BasePage, System.Web.SessionState.
                     {
                         if (dtRecordEndDate.Date < DateTime.Now.Date)
                         {
-                            if (e.Row.Cells[14].Text.ToString().Trim() != "PI Modification Request" && e.Row.Cells[14].Text.ToString().Trim() != "Post Issues Rejection")
+                            if (e.Row.Cells[14].Text.Trim() != "PI Modification Request" && e.Row.Cells[14].Text.Trim() != "Post Issues Rejection")
                             {
                                 lnkModify.Enabled = false;
                             }
-                            else if (e.Row.Cells[14].Text.ToString().Trim() == "PI Modification Request" || e.Row.Cells[14].Text.ToString().Trim() == "Post Issues Rejection")
+                            else if (e.Row.Cells[14].Text.Trim() == "PI Modification Request" || e.Row.Cells[14].Text.Trim() == "Post Issues Rejection")
                             {
-                                if (e.Row.Cells[27].Text.ToString().Trim() == "Y" || dtRecordEndDate.AddDays(IPOConfigManager.IPO_PIMODIFICATION_ALLOWED_DAYS).Date < DateTime.Now.Date)
+                                if (e.Row.Cells[27].Text.Trim() == "Y" || dtRecordEndDate.AddDays(IPOConfigManager.IPO_PIMODIFICATION_ALLOWED_DAYS).Date < DateTime.Now.Date)
                                 {
                                     lnkModify.Enabled = false;
                                 }
@@ -571,7 +571,7 @@ public partial class IPO_frmRejectionReport : BasePage, System.Web.SessionState.
             FT.IPOBL.Reports rpt = new FT.IPOBL.Reports(SessionManager.GetLoggedinUser.UserInfo.IPOWEBConString);
 
             gaRes = rpt.GetModificationRejectionReport(nIPOCode, nExchangeID, sStatus, bIsFilterClient, bIsWalkinClient, sClientId,
-                groupId, csFromDate, csToDate, Convert.ToInt32(ddlSubBroker.SelectedValue), sSubBrokerName, GenericConfigManager.IsAdminUser, SessionManager.GetLoggedinUser.UserId, SessionManager.GetLoggedinUser.GroupId, sSubBrokerShortName,Convert.ToInt32(ddlOfferType.SelectedValue.ToString()));
+                groupId, csFromDate, csToDate, Convert.ToInt32(ddlSubBroker.SelectedValue), sSubBrokerName, GenericConfigManager.IsAdminUser, SessionManager.GetLoggedinUser.UserId, SessionManager.GetLoggedinUser.GroupId, sSubBrokerShortName,Convert.ToInt32(ddlOfferType.SelectedValue));
 
             if (gaRes.ResponseDataset != null && gaRes.ResponseStatus)
             {
@@ -784,7 +784,7 @@ public partial class IPO_frmRejectionReport : BasePage, System.Web.SessionState.
     {
         try
         {
-            int nOfferType = Convert.ToInt32(ddlOfferType.SelectedValue.ToString());
+            int nOfferType = Convert.ToInt32(ddlOfferType.SelectedValue);
             if (nOfferType == (int)eIPOOfferType.OFS)
             {
                 chkManual.Enabled = false;
