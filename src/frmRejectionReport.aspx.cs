@@ -27,7 +27,7 @@ public partial class IPO_frmRejectionReport : BasePage, System.Web.SessionState.
                 BindExchange();
                 BindOffers();
 
-                if (FT.GenericBL.GenericConfigManager.IsAdminUser)
+                if (GenericConfigManager.IsAdminUser)
                 {
                     ClientIdSearchUC.BindGroupId();                 
                     EnableClientId(false);
@@ -222,7 +222,7 @@ public partial class IPO_frmRejectionReport : BasePage, System.Web.SessionState.
             double dValPriceOff;
             if (e.Row.RowType == DataControlRowType.DataRow)
             {
-                DataRowView row = ((DataRowView)e.Row.DataItem);
+                DataRowView row = (DataRowView)e.Row.DataItem;
 
                 LinkButton lnkView = (LinkButton)e.Row.Cells[1].FindControl("lnkView");
                 lnkView.Text = e.Row.Cells[1].Text;
@@ -435,12 +435,12 @@ public partial class IPO_frmRejectionReport : BasePage, System.Web.SessionState.
             if (e.CommandName == "View")
             {
                 Response.Redirect("frmBidTransactionNew.aspx?IPOCode=" + csIPOCode + "&ApplicationNo=" + nApplicationNo
-                        + "&BidMode=" + (int)eIPOBidMode.View + "&Revision=" + csRevision + "&OfferType=" + nOfferType + "", false);
+                        + "&BidMode=" + (int)eIPOBidMode.View + "&Revision=" + csRevision + "&OfferType=" + nOfferType, false);
             }
             if (e.CommandName == "Modify")
             {
                 Response.Redirect("frmBidTransactionNew.aspx?IPOCode=" + csIPOCode + "&ApplicationNo=" + nApplicationNo
-                        + "&BidMode=" + (int)eIPOBidMode.Modify + "&Revision=" + csRevision + "&OfferType=" + nOfferType + "", false);
+                        + "&BidMode=" + (int)eIPOBidMode.Modify + "&Revision=" + csRevision + "&OfferType=" + nOfferType, false);
             }
 
         }
@@ -465,10 +465,10 @@ public partial class IPO_frmRejectionReport : BasePage, System.Web.SessionState.
             if (e.Row.RowType == DataControlRowType.DataRow)
             {
                 LinkButton lnkView = (LinkButton)e.Row.Cells[2].FindControl("lnkView");
-                lnkView.CommandArgument = System.Convert.ToString(e.Row.RowIndex);
+                lnkView.CommandArgument = Convert.ToString(e.Row.RowIndex);
 
                 LinkButton lnkModify = (LinkButton)e.Row.Cells[0].FindControl("lnkModify");
-                lnkModify.CommandArgument = System.Convert.ToString(e.Row.RowIndex);
+                lnkModify.CommandArgument = Convert.ToString(e.Row.RowIndex);
             }
         }
         catch (Exception ex)
@@ -568,7 +568,7 @@ public partial class IPO_frmRejectionReport : BasePage, System.Web.SessionState.
                 sClientId = SessionManager.GetLoggedinUser.UserId;
             }
 
-            FT.IPOBL.Reports rpt = new FT.IPOBL.Reports(SessionManager.GetLoggedinUser.UserInfo.IPOWEBConString);
+            Reports rpt = new Reports(SessionManager.GetLoggedinUser.UserInfo.IPOWEBConString);
 
             gaRes = rpt.GetModificationRejectionReport(nIPOCode, nExchangeID, sStatus, bIsFilterClient, bIsWalkinClient, sClientId,
                 groupId, csFromDate, csToDate, Convert.ToInt32(ddlSubBroker.SelectedValue), sSubBrokerName, GenericConfigManager.IsAdminUser, SessionManager.GetLoggedinUser.UserId, SessionManager.GetLoggedinUser.GroupId, sSubBrokerShortName,Convert.ToInt32(ddlOfferType.SelectedValue));
@@ -687,7 +687,7 @@ public partial class IPO_frmRejectionReport : BasePage, System.Web.SessionState.
                     }
                     else if (!ClientIdSearchUC.ValidateClientId(ClientIdSearchUC.ClientId, ClientIdSearchUC.GroupId))
                     {
-                        strValidator = strValidator + "<br/><li>" + FT.GenericBL.MsgManager.GetMsgCodeValue("WA287") + "";
+                        strValidator = strValidator + "<br/><li>" + MsgManager.GetMsgCodeValue("WA287");
                     }
                 }
             }
@@ -696,15 +696,15 @@ public partial class IPO_frmRejectionReport : BasePage, System.Web.SessionState.
             //if Begin date is greater than End Date throw error message
             if (Convert.ToDateTime(sFromDate) > Convert.ToDateTime(sToDate))
             {
-                strValidator = strValidator + "<br/><li>" + "From date cannot be greater than To date";
+                strValidator = strValidator + "<br/><li>From date cannot be greater than To date";
             }
             else if (Convert.ToDateTime(sFromDate) > Convert.ToDateTime(sCurrentDate))
             {
-                strValidator = strValidator + "<br/><li>" + "From date should be less than or equal to current date";
+                strValidator = strValidator + "<br/><li>From date should be less than or equal to current date";
             }
             if (Convert.ToDateTime(sToDate) > Convert.ToDateTime(sCurrentDate))
             {
-                strValidator = strValidator + "<br/><li>" + "To date should be less than or equal to current date";
+                strValidator = strValidator + "<br/><li>To date should be less than or equal to current date";
             }
 
             if (strValidator.Length > 0)
