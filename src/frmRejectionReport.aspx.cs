@@ -89,16 +89,12 @@ public partial class IPO_frmRejectionReport : BasePage, System.Web.SessionState.
     {
         try
         {
-            GenericResponse gaRes = new GenericResponse();
-            DataTable dt = null;
-
-            gaRes = IPOCommonMethods.GetIPOCodes(SessionManager.GetLoggedinUser.UserInfo.IPOWEBConString, iOfferType);
+            GenericResponse gaRes = IPOCommonMethods.GetIPOCodes(SessionManager.GetLoggedinUser.UserInfo.IPOWEBConString, iOfferType);
             if (gaRes.ResponseDataset != null)
             {
                 if (gaRes.ResponseStatus)
                 {
-                    dt = gaRes.ResponseDataset.Tables[0];
-                    ddlIPOCode.DataSource = dt;
+                    ddlIPOCode.DataSource = gaRes.ResponseDataset.Tables[0];
                     ddlIPOCode.DataTextField = "sIPOCode";
                     ddlIPOCode.DataValueField = "sIPOCode";
                     ddlIPOCode.DataBind();
@@ -124,17 +120,13 @@ public partial class IPO_frmRejectionReport : BasePage, System.Web.SessionState.
     {
         try
         {
-            GenericResponse gaRes = new GenericResponse();
-            DataTable dt = null;
-
-            gaRes = IPOCommonMethods.GetExchanges(SessionManager.GetLoggedinUser.UserInfo.IPOWEBConString);
+            GenericResponse gaRes = IPOCommonMethods.GetExchanges(SessionManager.GetLoggedinUser.UserInfo.IPOWEBConString);
 
             if (gaRes.ResponseDataset != null)
             {
                 if (gaRes.ResponseStatus)
                 {
-                    dt = gaRes.ResponseDataset.Tables[0];
-                    ddlExch.DataSource = dt;
+                    ddlExch.DataSource = gaRes.ResponseDataset.Tables[0];
                     ddlExch.DataTextField = "sExchangeName";
                     ddlExch.DataValueField = "nExchangeID";
                     ddlExch.DataBind();
@@ -217,9 +209,6 @@ public partial class IPO_frmRejectionReport : BasePage, System.Web.SessionState.
                 }
             }
 
-            double dVal;
-            double dValPrice;
-            double dValPriceOff;
             if (e.Row.RowType == DataControlRowType.DataRow)
             {
                 DataRowView row = (DataRowView)e.Row.DataItem;
@@ -262,20 +251,17 @@ public partial class IPO_frmRejectionReport : BasePage, System.Web.SessionState.
 
                 if (e.Row.Cells[9].Text.Length > 0)
                 {
-                    dVal = Convert.ToDouble(e.Row.Cells[9].Text) / 100;
-                    e.Row.Cells[9].Text = dVal.ToString("0.00");
+                    e.Row.Cells[9].Text = (Convert.ToDouble(e.Row.Cells[9].Text) / 100).ToString("0.00");
                 }
 
                 if (e.Row.Cells[10].Text.Length > 0)
                 {
-                    dValPrice = Convert.ToDouble(e.Row.Cells[10].Text) / 100;
-                    e.Row.Cells[10].Text = dValPrice.ToString("0.00");
+                    e.Row.Cells[10].Text = (Convert.ToDouble(e.Row.Cells[10].Text) / 100).ToString("0.00");
                 }
 
                 if (e.Row.Cells[11].Text.Length > 0)
                 {
-                    dValPriceOff = Convert.ToDouble(e.Row.Cells[11].Text) / 100;
-                    e.Row.Cells[11].Text = dValPriceOff.ToString("0.00");
+                    e.Row.Cells[11].Text = (Convert.ToDouble(e.Row.Cells[11].Text) / 100).ToString("0.00");
                 }
 
                 if (e.Row.Cells[12].Text.Trim() == ((int)ePaymentMode.PaymentGateway).ToString())
@@ -405,8 +391,7 @@ public partial class IPO_frmRejectionReport : BasePage, System.Web.SessionState.
                         lnkSort.Text = ResourceManager.GetCultureSpecificNames(lnkSort.Text);
                         continue;
                     }
-                    string csControlName = ResourceManager.GetCultureSpecificNames(e.Row.Cells[iCnt].Text);
-                    e.Row.Cells[iCnt].Text = csControlName;
+                    e.Row.Cells[iCnt].Text = ResourceManager.GetCultureSpecificNames(e.Row.Cells[iCnt].Text);
                 }
             }
         }
@@ -533,7 +518,6 @@ public partial class IPO_frmRejectionReport : BasePage, System.Web.SessionState.
                 sSubBrokerShortName = IPOCommonMethods.ReplaceApostrophe(txtSubBrokerCode.Text.Trim());
             }
 
-            GenericResponse gaRes = new GenericResponse();
             string csFromDate = string.Empty;
             string csToDate = string.Empty;
             string nIPOCode = ddlIPOCode.SelectedValue;
@@ -570,7 +554,7 @@ public partial class IPO_frmRejectionReport : BasePage, System.Web.SessionState.
 
             Reports rpt = new Reports(SessionManager.GetLoggedinUser.UserInfo.IPOWEBConString);
 
-            gaRes = rpt.GetModificationRejectionReport(nIPOCode, nExchangeID, sStatus, bIsFilterClient, bIsWalkinClient, sClientId,
+            GenericResponse gaRes = rpt.GetModificationRejectionReport(nIPOCode, nExchangeID, sStatus, bIsFilterClient, bIsWalkinClient, sClientId,
                 groupId, csFromDate, csToDate, Convert.ToInt32(ddlSubBroker.SelectedValue), sSubBrokerName, GenericConfigManager.IsAdminUser, SessionManager.GetLoggedinUser.UserId, SessionManager.GetLoggedinUser.GroupId, sSubBrokerShortName,Convert.ToInt32(ddlOfferType.SelectedValue));
 
             if (gaRes.ResponseDataset != null && gaRes.ResponseStatus)
