@@ -413,19 +413,19 @@ public partial class IPO_frmRejectionReport : BasePage, System.Web.SessionState.
             int nRowIndx = Convert.ToInt32(e.CommandArgument);
             DataKey dkey = grdRejectionReport.DataKeys[nRowIndx];
             string csIPOCode = dkey["sIPOCode"].ToString().ToUpper();
-            string nApplicationNo = dkey["nApplicationNo"].ToString();
-            string nOfferType = dkey["nOfferType"].ToString();
+            string csApplicationNo = dkey["nApplicationNo"].ToString();
+            string csOfferType = dkey["nOfferType"].ToString();
             string csRevision = "";
 
             if (e.CommandName == "View")
             {
-                Response.Redirect("frmBidTransactionNew.aspx?IPOCode=" + csIPOCode + "&ApplicationNo=" + nApplicationNo
-                        + "&BidMode=" + (int)eIPOBidMode.View + "&Revision=" + csRevision + "&OfferType=" + nOfferType, false);
+                Response.Redirect("frmBidTransactionNew.aspx?IPOCode=" + csIPOCode + "&ApplicationNo=" + csApplicationNo
+                        + "&BidMode=" + (int)eIPOBidMode.View + "&Revision=" + csRevision + "&OfferType=" + csOfferType, false);
             }
             if (e.CommandName == "Modify")
             {
-                Response.Redirect("frmBidTransactionNew.aspx?IPOCode=" + csIPOCode + "&ApplicationNo=" + nApplicationNo
-                        + "&BidMode=" + (int)eIPOBidMode.Modify + "&Revision=" + csRevision + "&OfferType=" + nOfferType, false);
+                Response.Redirect("frmBidTransactionNew.aspx?IPOCode=" + csIPOCode + "&ApplicationNo=" + csApplicationNo
+                        + "&BidMode=" + (int)eIPOBidMode.Modify + "&Revision=" + csRevision + "&OfferType=" + csOfferType, false);
             }
 
         }
@@ -520,8 +520,8 @@ public partial class IPO_frmRejectionReport : BasePage, System.Web.SessionState.
 
             string csFromDate = string.Empty;
             string csToDate = string.Empty;
-            string nIPOCode = ddlIPOCode.SelectedValue;
-            string nExchangeID = ddlExch.SelectedValue;
+            string csIPOCode = ddlIPOCode.SelectedValue;
+            string csExchangeID = ddlExch.SelectedValue;
             string sStatus = "REJ";
             bool bIsFilterClient = false;
             bool bIsWalkinClient = false;
@@ -554,7 +554,7 @@ public partial class IPO_frmRejectionReport : BasePage, System.Web.SessionState.
 
             Reports rpt = new Reports(SessionManager.GetLoggedinUser.UserInfo.IPOWEBConString);
 
-            GenericResponse gaRes = rpt.GetModificationRejectionReport(nIPOCode, nExchangeID, sStatus, bIsFilterClient, bIsWalkinClient, sClientId,
+            GenericResponse gaRes = rpt.GetModificationRejectionReport(csIPOCode, csExchangeID, sStatus, bIsFilterClient, bIsWalkinClient, sClientId,
                 groupId, csFromDate, csToDate, Convert.ToInt32(ddlSubBroker.SelectedValue), sSubBrokerName, GenericConfigManager.IsAdminUser, SessionManager.GetLoggedinUser.UserId, SessionManager.GetLoggedinUser.GroupId, sSubBrokerShortName,Convert.ToInt32(ddlOfferType.SelectedValue));
 
             if (gaRes.ResponseDataset != null && gaRes.ResponseStatus)
