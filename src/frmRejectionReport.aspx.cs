@@ -217,11 +217,11 @@ public partial class IPO_frmRejectionReport : BasePage, System.Web.SessionState.
                 lnkView.Text = e.Row.Cells[1].Text;
                 lnkView.Enabled = true;
 
-                if (e.Row.Cells[6].Text.Trim() == "1")
+                if (e.Row.Cells[6].Text.Trim() == ((int)eIPOOfferType.IPO).ToString())
                 {
                     e.Row.Cells[6].Text = "IPO";
                 }
-                else if (e.Row.Cells[6].Text.Trim() == "2")
+                else if (e.Row.Cells[6].Text.Trim() == ((int)eIPOOfferType.FPO).ToString())
                 {
                     e.Row.Cells[6].Text = "FPO";
                 }
