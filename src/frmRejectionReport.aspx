@@ -26,7 +26,7 @@
 <ContentTemplate>
 <div id="divErrorMessage" style="display:none; color:red"></div>
 <asp:ValidationSummary ID="vsTransaction" runat="server" />
-<asp:CustomValidator ID="cvIPOTransaction" runat="server" Display="None" OnServerValidate="cvIPOReport_ServerValidate" />
+<asp:CustomValidator ID="cvIPOTransaction" runat="server" Display="None" OnServerValidate="cvIPOTransaction_ServerValidate" />
 <table>
 <tr><td><ft:FTWebLiteral ID="lblOfferType" runat="server" Text="Offer Type" /></td>
 <td><asp:DropDownList ID="ddlOfferType" runat="server" AutoPostBack="true" OnSelectedIndexChanged="ddlOfferType_SelectedIndexChanged">

@@ -648,7 +648,7 @@ public partial class IPO_frmRejectionReport : BasePage, System.Web.SessionState.
 
     #region [Validation]
 
-    protected void cvIPOReport_ServerValidate(object source, ServerValidateEventArgs args)
+    protected void cvIPOTransaction_ServerValidate(object source, ServerValidateEventArgs args)
     {
         try
         {
