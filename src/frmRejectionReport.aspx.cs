@@ -213,7 +213,7 @@ public partial class IPO_frmRejectionReport : BasePage, System.Web.SessionState.
             {
                 DataRowView row = (DataRowView)e.Row.DataItem;
 
-                LinkButton lnkView = (LinkButton)e.Row.Cells[1].FindControl("lnkView");
+                LinkButton lnkView = (LinkButton)e.Row.Cells[2].FindControl("lnkView");
                 lnkView.Text = e.Row.Cells[1].Text;
                 lnkView.Enabled = true;
 
